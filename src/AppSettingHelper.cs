@@ -67,6 +67,7 @@ namespace SuiShouYi
 
         private static void save()
         {
+            settings.Save();
         }
     }
 }
