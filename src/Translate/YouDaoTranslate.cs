@@ -72,6 +72,7 @@ namespace SuiShouYi.Translate
 
         public void GetResult(Stream outText)
         {
+            TranslateComplete(outText);
         }
         #endregion
     }

@@ -21,6 +21,7 @@ namespace SuiShouYi.Translating
             if (webClient == null)
             {
                 webClient = new WebClient();
+                webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(Client_OpenReadCompleted);
             }
         }
 
@@ -29,40 +30,42 @@ namespace SuiShouYi.Translating
             if (webClient == null)
             {
                 webClient = new WebClient();
+                webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(Client_OpenReadCompleted);
             }
             this.ssyTranslate = translate;
         }
 
         /// <summary>
-        /// Every call adds another OpenReadCompleted subscription to the same WebClient, so a later
-        /// response is delivered once per earlier call.
+        /// The handler is subscribed once, in the constructor, so each response is handled once;
+        /// IsGetResult() is false until it is.
         /// </summary>
         public void StartTranslation(string inputText)
         {
             SetUrl(inputText);
-            webClient.OpenReadCompleted += new OpenReadCompletedEventHandler(Client_OpenReadCompleted);
+            isGetReslut = false;
             webClient.OpenReadAsync(new Uri(ssyUrl));
             
         }
 
         /// <summary>
-        /// e.Result throws when the request failed or was cancelled, and ssyTranslate is null when
-        /// the parameterless constructor was used.
+        /// A failed or cancelled request hands the translator no stream, which gives its no-result
+        /// message; ssyTranslate is null when the parameterless constructor was used.
         /// </summary>
         void Client_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
-            ssyTranslate.TranslateComplete(e.Result);
+            ssyTranslate.TranslateComplete(e.Error == null && !e.Cancelled ? e.Result : null);
+            isGetReslut = true;
         }
 
         /// <summary>
-        /// The input is appended as it is, without escaping; without a translator ssyUrl keeps its
-        /// previous value.
+        /// The input is escaped as data (UTF-8); without a translator ssyUrl keeps its previous
+        /// value.
         /// </summary>
         private void SetUrl(string inputText)
         {
             if (this.ssyTranslate != null)
             {
-                ssyUrl = ssyTranslate.GetUrl() + inputText;
+                ssyUrl = ssyTranslate.GetUrl() + Uri.EscapeDataString(inputText);
             }
         }
 
