@@ -24,7 +24,7 @@ namespace SuiShouYi
         private NetConnect netConnect;
         /// <summary>
         /// 1 means a failed lookup still gets one automatic retry; 2 means the retry has been used.
-        /// Only a successful parse sets it back to 1.
+        /// A successful parse or the retry's own failure sets it back to 1.
         /// </summary>
         private int searchTimes = 1;
         /// <summary>
@@ -58,6 +58,7 @@ namespace SuiShouYi
             }
 
             BuildApplicationBar();
+            BuildApplicationTile();
         }
 
         /// <summary>
@@ -121,6 +122,7 @@ namespace SuiShouYi
                     // CancelAsync below.
                     return;
                 }
+                searchTimes = 1;
                 string message = ex.Message;
 
                 string Resource = AppResource.AppName;
@@ -171,14 +173,17 @@ namespace SuiShouYi
             string dec_version="version=1.1";
             string APIAddress = "http://fanyi.youdao.com/openapi.do?";
             string Url = textBox1.Text;
-            // Empty input sends no request, and isComplete then stays false.
+            // Empty input sends no request, so isComplete is set back to true for the next text.
             if (Url.Length >= 1)
             {
-                // The query text is appended raw; the response must be read as UTF-8 or the text
-                // comes out garbled.
-                Url = APIAddress + key_from + "&" + key + "&type=data&" + doc_type + "&" + dec_version + "&q=" + textBox1.Text;//必须使用utf-8编码，否则会乱码
+                // The query text is escaped as data in UTF-8, or the text comes out garbled.
+                Url = APIAddress + key_from + "&" + key + "&type=data&" + doc_type + "&" + dec_version + "&q=" + Uri.EscapeDataString(textBox1.Text);//必须使用utf-8编码，否则会乱码
                 StartToTranslation(Url);
 
+            }
+            else
+            {
+                isComplete = true;
             }
         }
 
@@ -280,7 +285,7 @@ namespace SuiShouYi
         #region overdide
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
-            base.OnNavigatedTo(e);
+            base.OnNavigatedFrom(e);
         }
 
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
