@@ -28,8 +28,8 @@ namespace SuiShouYi
         /// </summary>
         private int searchTimes = 1;
         /// <summary>
-        /// False while a request started by the button or the Enter key is pending; both handlers
-        /// ignore new requests until it is true again.
+        /// False while a request started by the button, the Enter key or the automatic retry is
+        /// pending; both handlers ignore new requests until it is true again.
         /// </summary>
         private bool isComplete = true;
         #endregion
@@ -82,7 +82,7 @@ namespace SuiShouYi
 
         /// <summary>
         /// isComplete is reset before parsing, so a failed or malformed response still unlocks the
-        /// triggers.
+        /// triggers; the automatic retry locks them again until its own response.
         /// </summary>
         void Client_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
@@ -115,7 +115,7 @@ namespace SuiShouYi
                 // failure shows the message instead.
                 if (searchTimes == 1)
                 {
-
+                    isComplete = false;
                     YouDaoFanYi(null);
                     searchTimes = 2;
                     // Returning here keeps the retry's request from being cancelled by the

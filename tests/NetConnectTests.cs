@@ -66,5 +66,17 @@ namespace SuiShouYi
             translate.ssyResult = null;
             Assert.Equal("原文输入有误，查无结果", Translate("hello"));
         }
+
+        [Fact]
+        public void ATextSentWhileOneIsPendingIsIgnored()
+        {
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+            netConnect.StartTranslation("hello");
+            netConnect.StartTranslation("world");
+            Assert.False(netConnect.IsGetResult());
+            silent.Stop();
+        }
     }
 }

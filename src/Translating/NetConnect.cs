@@ -37,10 +37,15 @@ namespace SuiShouYi.Translating
 
         /// <summary>
         /// The handler is subscribed once, in the constructor, so each response is handled once;
-        /// IsGetResult() is false until it is.
+        /// IsGetResult() is false until it is. The WebClient takes one request at a time, so a text
+        /// sent while one is pending is ignored.
         /// </summary>
         public void StartTranslation(string inputText)
         {
+            if (webClient.IsBusy)
+            {
+                return;
+            }
             SetUrl(inputText);
             isGetReslut = false;
             webClient.OpenReadAsync(new Uri(ssyUrl));
