@@ -282,7 +282,7 @@ namespace SuiShouYi
         }
         #endregion
 
-        #region overdide
+        #region override
         protected override void OnNavigatedFrom(System.Windows.Navigation.NavigationEventArgs e)
         {
             base.OnNavigatedFrom(e);

@@ -14,7 +14,7 @@ namespace SuiShouYi.Translating
         private WebClient webClient = null;
         private string ssyUrl = null;
         private ITranslate ssyTranslate=null;
-        private bool isGetReslut = true;
+        private bool isGetResult = true;
 
         public NetConnect()
         {
@@ -47,7 +47,7 @@ namespace SuiShouYi.Translating
                 return;
             }
             SetUrl(inputText);
-            isGetReslut = false;
+            isGetResult = false;
             webClient.OpenReadAsync(new Uri(ssyUrl));
             
         }
@@ -59,7 +59,7 @@ namespace SuiShouYi.Translating
         void Client_OpenReadCompleted(object sender, OpenReadCompletedEventArgs e)
         {
             ssyTranslate.TranslateComplete(e.Error == null && !e.Cancelled ? e.Result : null);
-            isGetReslut = true;
+            isGetResult = true;
         }
 
         /// <summary>
@@ -76,7 +76,7 @@ namespace SuiShouYi.Translating
 
         public bool IsGetResult()
         {
-            return isGetReslut;
+            return isGetResult;
         }
 
 
