@@ -27,8 +27,7 @@ namespace SuiShouYi
         {
             Microsoft.Phone.Tasks.EmailComposeTask emailComposeTask = new Microsoft.Phone.Tasks.EmailComposeTask();
 
-            string Resource = AppResource.AppName;
-            if (Resource.CompareTo("FreeTranslating") == 0)
+            if (AppResource.AppName.CompareTo("FreeTranslating") == 0)
             {
                 emailComposeTask.Body = "Feedback from FreeTranslating：";
                 emailComposeTask.Subject = "Feedback from FreeTranslating";

@@ -58,8 +58,7 @@ namespace SuiShouYi
         {
             // Ensures the "Input" key exists after the first launch; when an empty string is
             // already stored it is written again.
-            string theKey = AppSettingHelper.GetValueOrDefault<string>("Input", "");
-            if (theKey == "")
+            if (AppSettingHelper.GetValueOrDefault<string>("Input", "") == "")
             {
                 AppSettingHelper.AddOrUpdateValue("Input", "");
             }

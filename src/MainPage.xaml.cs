@@ -44,10 +44,9 @@ namespace SuiShouYi
             // Only warns; the page still builds and requests can still be sent without a network.
             if (!System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable())
             {
-                string Resource =  AppResource.AppName;
                 // The resource AppName equal to "FreeTranslating" marks the English build; any
                 // other value gets the Chinese text.
-                if (Resource.CompareTo("FreeTranslating") == 0)
+                if (AppResource.AppName.CompareTo("FreeTranslating") == 0)
                 {
                     MessageBox.Show("No network is found. Please check the network state of device");
                 }
@@ -92,14 +91,13 @@ namespace SuiShouYi
                 XDocument xdoc = XDocument.Load(e.Result);
                 // The response is expected as youdao-fanyi/translation/paragraph; any missing
                 // element throws and lands in the catch below.
-                DstContent.Text = (((xdoc.Element("youdao-fanyi")).Element("translation")).Element("paragraph")).Value;
-                List<string> items = new List<string>();
+                DstContent.Text = xdoc.Element("youdao-fanyi").Element("translation").Element("paragraph").Value;
 
                 // The basic block is optional; when present, each explains/ex entry is appended on
                 // its own line after the translation.
-                if (((xdoc.Element("youdao-fanyi")).Element("basic")) != null)
+                if (xdoc.Element("youdao-fanyi").Element("basic") != null)
                 {
-                    foreach (XElement note in (((xdoc.Element("youdao-fanyi")).Element("basic")).Element("explains")).Elements("ex"))
+                    foreach (XElement note in xdoc.Element("youdao-fanyi").Element("basic").Element("explains").Elements("ex"))
                     {
                         string item = (string)note;
                         DstContent.Text += "\r\n";
@@ -108,7 +106,7 @@ namespace SuiShouYi
                 }
                 searchTimes = 1;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 
                 // On the first failure the same text is requested once more; the retry's own
@@ -123,10 +121,8 @@ namespace SuiShouYi
                     return;
                 }
                 searchTimes = 1;
-                string message = ex.Message;
 
-                string Resource = AppResource.AppName;
-                if (Resource.CompareTo("FreeTranslating") == 0)
+                if (AppResource.AppName.CompareTo("FreeTranslating") == 0)
                 {
                     DstContent.Text = "No result. Please check your input field";
                 }
@@ -231,8 +227,7 @@ namespace SuiShouYi
             ApplicationBarIconButton AppButton = (ApplicationBarIconButton)ApplicationBar.Buttons[0];
             ApplicationBarMenuItem AppItem = (ApplicationBarMenuItem)ApplicationBar.MenuItems[0];
 
-            string Resource = AppResource.AppName;
-            if (Resource.CompareTo("FreeTranslating") == 0)
+            if (AppResource.AppName.CompareTo("FreeTranslating") == 0)
             {
     
                 AppButton.Text = "Translate";
@@ -259,9 +254,7 @@ namespace SuiShouYi
             // The first active tile is the application's own tile.
             ShellTile TileToFind = ShellTile.ActiveTiles.First();
 
-            string Resource = AppResource.AppName;
-
-            if (Resource.CompareTo("FreeTranslating")==0)
+            if (AppResource.AppName.CompareTo("FreeTranslating")==0)
             {
                 StandardTileData tileData = new StandardTileData
                 {

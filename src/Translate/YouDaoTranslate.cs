@@ -37,13 +37,13 @@ namespace SuiShouYi.Translate
             try
             {
                 XDocument xdoc = XDocument.Load(outText);
-                ssyResult = (((xdoc.Element("youdao-fanyi")).Element("translation")).Element("paragraph")).Value;
+                ssyResult = xdoc.Element("youdao-fanyi").Element("translation").Element("paragraph").Value;
 
                 // The basic block is present only for dictionary words, so plain sentences get the
                 // translation alone.
-                if (((xdoc.Element("youdao-fanyi")).Element("basic")) != null)
+                if (xdoc.Element("youdao-fanyi").Element("basic") != null)
                 {
-                    foreach (XElement note in (((xdoc.Element("youdao-fanyi")).Element("basic")).Element("explains")).Elements("ex"))
+                    foreach (XElement note in xdoc.Element("youdao-fanyi").Element("basic").Element("explains").Elements("ex"))
                     {
                         string item = (string)note;
                         ssyResult += "\r\n";
@@ -51,15 +51,11 @@ namespace SuiShouYi.Translate
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any parse error, including a failed request, replaces the result with the
                 // build's no-result message.
-                string message = ex.Message;
-
-                string Resource = AppResource.AppName;
-
-                if (Resource.CompareTo("FreeTranslating") == 0)
+                if (AppResource.AppName.CompareTo("FreeTranslating") == 0)
                 {
                     ssyResult = "No result. Please check your input field";
                 }
